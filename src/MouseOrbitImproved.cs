@@ -77,14 +77,14 @@ public class MouseOrbitImproved : MonoBehaviour {
                         Touch touch1 = Input.GetTouch(0);
                         Touch touch2 = Input.GetTouch(1);
                         curDist = Vector2.Distance(touch1.position, touch2.position);
+                        lastDist = Vector2.Distance(touch1.position - touch1.deltaPosition, touch2.position - touch2.deltaPosition);
                         // Spread change picks only the sign; the amount is the gap between the two
-                        // touch deltas. lastDist persists between pinches.
+                        // touch deltas.
                         if (curDist > lastDist)
                             distance += Vector2.Distance(touch1.deltaPosition, touch2.deltaPosition) * pinchSpeed / 10;
                         else
                             distance -= Vector2.Distance(touch1.deltaPosition, touch2.deltaPosition) * pinchSpeed / 10;
                         distance = Mathf.Clamp(distance, minDistance, maxDistance);
-                        lastDist = curDist;
                         ManualRotate();
                     }
                 }

@@ -205,7 +205,7 @@ public class Tests {
 		Input.touches = new[] { new Touch { phase = TouchPhase.Moved }, new Touch { position = new Vector2(100, 0), deltaPosition = new Vector2(3, 4) } };
 		Frames(orbit, 1);
 		Assert.Equal(1.5f, orbit.distance);
-		Input.touches[1].position = new Vector2(50, 0);
+		Input.touches[1].deltaPosition = new Vector2(-3, -4);
 		Frames(orbit, 1);
 		Assert.Equal(1f, orbit.distance, .001f);
 	}
