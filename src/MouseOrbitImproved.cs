@@ -55,7 +55,7 @@ public class MouseOrbitImproved : MonoBehaviour {
                 startTime+=Time.deltaTime;
                 // startTime starts at the touch time and only grows by frame time, so the pause
                 // ends once delay seconds have passed.
-                isManualRotate = startTime > endTime ? false : true;
+                isManualRotate = startTime <= endTime;
             }
 
             if (Input.touchCount == 1)
